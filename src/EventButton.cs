@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Accepts clicks only while the secret event is still unlocked.
+/// </summary>
+public class EventButton : MonoBehaviour {
+	public bool ButtonOn;
+	public Event_Cs m_event;
+
+	void Start () {
+		ButtonOn = false;
+	}
+
+	void OnMouseUp(){
+		if(m_event.EventOn == 0){
+			ButtonOn = true;
+		}
+	}
+}
