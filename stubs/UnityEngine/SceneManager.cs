@@ -55,6 +55,12 @@ namespace UnityEngine.SceneManagement
             frameCount++;
             Time.unscaledDeltaTime = deltaTime;
             Activated();
+            foreach (Component c in components.ToArray())
+            {
+                if (!(c is MonoBehaviour b) || !b.awoken || b.started || !Active(b)) continue;
+                b.started = true;
+                Call(b, "Start", null);
+            }
             Contacts();
             Each("Update");
             foreach (Component c in components.ToArray())
@@ -75,7 +81,7 @@ namespace UnityEngine.SceneManagement
             Input.EndFrame();
         }
 
-        /// <summary>Awake (and OnEnable) of every newly active behaviour, then their Start, in the order they were added.</summary>
+        /// <summary>Awake (and OnEnable) of every newly active behaviour, in the order they were added; Start waits for the next frame.</summary>
         internal static void Activated()
         {
             if (!playing) return;
@@ -85,12 +91,6 @@ namespace UnityEngine.SceneManagement
                 b.awoken = true;
                 Call(b, "Awake", null);
                 if (b.enabled) Call(b, "OnEnable", null);
-            }
-            foreach (Component c in components.ToArray())
-            {
-                if (!(c is MonoBehaviour b) || !b.awoken || b.started || !Active(b)) continue;
-                b.started = true;
-                Call(b, "Start", null);
             }
         }
 
