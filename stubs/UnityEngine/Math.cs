@@ -152,17 +152,15 @@ namespace UnityEngine
             {
                 Vector3 r = this * Vector3.right, u = this * Vector3.up, f = this * Vector3.forward;
                 // Matrix element m[row][col]: column 0 is r, 1 is u, 2 is f.
-                double sx = -f.y;
-                double ex, ey, ez;
-                if (Math.Abs(sx) > 0.99999)
+                double cx = Math.Sqrt(f.x * f.x + f.z * f.z);
+                double ex = Math.Atan2(-f.y, cx), ey, ez;
+                if (cx < 1e-5)
                 {
-                    ex = Math.Asin(Math.Max(-1, Math.Min(1, sx)));
                     ey = Math.Atan2(-r.z, r.x);
                     ez = 0;
                 }
                 else
                 {
-                    ex = Math.Asin(sx);
                     ey = Math.Atan2(f.x, f.z);
                     ez = Math.Atan2(r.y, u.y);
                 }
@@ -175,8 +173,7 @@ namespace UnityEngine
             float d = (float)(radians * 180.0 / Math.PI);
             d %= 360f;
             if (d < 0) d += 360f;
-            if (d >= 359.9995f) d = 0;
-            return d;
+            return d >= 359.9995f || d == 0 ? 0 : d;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
