@@ -106,7 +106,6 @@ public class BlockStepOnOrder : MonoBehaviour
             || BlockStepOnOrderPartner.OrderOfNumber >= NowNumber + 2 )
         {
             BlockStepOnOrderPartner.OrderOfNumber = 0;
-            sound.Button_ComeUpSound();
             NowNumber = 1;
             // Capped at 7, but Down_Prison handles only the values 0 to 6, so 7 adds no new bars.
             if (wrong_Number < 7)

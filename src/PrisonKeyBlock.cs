@@ -35,7 +35,7 @@ public class PrisonKeyBlock : MonoBehaviour {
 		}
 		if(!checkRabbit){
 			
-				if(upCount >= 0){
+				if(upCount > 0){
 					prisonPos.y += 0.02f;
 					Prison.transform.position = prisonPos;
 					upCount -= 1;
@@ -58,7 +58,7 @@ public class PrisonKeyBlock : MonoBehaviour {
 		this.gameObject.transform.position = pos;
 		// With PrisonKind false the prison never returns once lowered.
 		if(PrisonKind){
-			if(upCount <= 45){
+			if(upCount <= 46){
 				checkRabbit = false;
 			}
 		}
