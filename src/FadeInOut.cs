@@ -57,7 +57,7 @@ public class FadeInOut : MonoBehaviour {
 		if(m_FadeType == FadeType.MainScene){
 			
 			m_Time += Time.smoothDeltaTime;
-			if(m_Time < 2.5f){
+			if(m_Time < 2.5f && image.color.a > 0){
 				image.color -= new Color(image.color.r, image.color.g, image.color.b, 0.04f); //점점 이미지가 투명해짐
 			}
 

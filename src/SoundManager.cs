@@ -1194,6 +1194,11 @@ boss.Boss_EarthquakeSound_Clip != null)
             bubble.Bubble_Source = bubble.Bubble_Speaker.GetComponent<AudioSource>();
         }
 
+        if (camer_ui.Camera_UI_Source == null)
+        {
+            camer_ui.Camera_UI_Source = camer_ui.Camera_UI_Speaker.GetComponent<AudioSource>();
+        }
+
 
         if (rabbit.Rabbit_Source == null)
         {
@@ -1267,8 +1272,6 @@ boss.Boss_EarthquakeSound_Clip != null)
             bubble.Bubble_Source.mute = true;
         }
 
-        // The camera and UI source is not cached in the step above. It is muted only if one of its
-        // sounds has already been played, and otherwise it plays audibly after muting.
         if (camer_ui.Camera_UI_Source != null)
         {
             camer_ui.Camera_UI_Source.mute = true;
@@ -1317,8 +1320,7 @@ boss.Boss_EarthquakeSound_Clip != null)
     }
 
     /// <summary>
-    /// This mirrors SoundMuteOn step for step, and the same camera and UI source exception applies
-    /// in reverse.
+    /// This mirrors SoundMuteOn step for step.
     /// </summary>
     public void SoundMuteOff()//모든 사운드들을 뮤트 오프
     {
@@ -1358,6 +1360,11 @@ boss.Boss_EarthquakeSound_Clip != null)
         if (bubble.Bubble_Source == null)
         {
             bubble.Bubble_Source = bubble.Bubble_Speaker.GetComponent<AudioSource>();
+        }
+
+        if (camer_ui.Camera_UI_Source == null)
+        {
+            camer_ui.Camera_UI_Source = camer_ui.Camera_UI_Speaker.GetComponent<AudioSource>();
         }
 
 
@@ -1433,8 +1440,6 @@ boss.Boss_EarthquakeSound_Clip != null)
             bubble.Bubble_Source.mute = false;
         }
 
-        // If the camera and UI source was first cached while muting was on, it was never muted, so
-        // nothing changes here.
         if (camer_ui.Camera_UI_Source != null)
         {
             camer_ui.Camera_UI_Source.mute = false;
