@@ -11,6 +11,7 @@ public class StageClearTests : Scene
         MMove rabbit = Level.Rabbit(sound, new Vector3(0, 0.5f, 0));
         StageRabbitPos stage = Level.Stage(sound, rabbit, new Vector3(0, 0.5f, 0), new Vector3(4, 0.5f, 0));
         StageRabbitPos.PracticeStage = 1;
+        Game_UI.Input_Stop = false;
 
         Assert.True(Level.StepUntil(() => Game_UI.Input_Stop));
         Assert.Equal(1, Time.timeScale);
