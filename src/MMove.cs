@@ -260,10 +260,7 @@ public class MMove : MonoBehaviour
             {
                 isRunSound = true;
 
-                if (isSound == true)
-                {
-                    RabbitSound.Rabbit_DieSound();
-                }
+                RabbitSound.Rabbit_DieSound();
                 
                 isSound = false;
 
