@@ -121,8 +121,8 @@ public class DragonPatton : MonoBehaviour
                    
                 if (pattonCount >= 1)
                 {
-                    // Patton2 is a void method, not an IEnumerator, so starting it by name as a
-                    // coroutine does not run its body.
+                    // Patton2 is a void method, not an IEnumerator; started by name, the engine
+                    // simply runs it, once each frame while this state lasts.
                     StartCoroutine("Patton2");
                 }
 

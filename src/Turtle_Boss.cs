@@ -135,10 +135,8 @@ public class Turtle_Boss : MonoBehaviour {
         //---------------------------------------------
         else if (m_TurtlePatton == 1) //돌진패턴, 알낳는거 두가지가 섞인 패턴
         {
-            // Pattern 1 time is added both here and in PattonManager, so PattonDelay elapses at
-            // about twice the real rate.
-            m_Time += Time.smoothDeltaTime;
-
+            // Pattern 1 time is counted only in PattonManager, as in TurtlePatton, so PattonDelay
+            // is in real seconds.
             Turtle_Animation["Turtle_Run"].speed = 1f;
             if (m_IsPatton1Move == true)
             {
