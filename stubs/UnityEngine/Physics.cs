@@ -68,9 +68,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -104,8 +101,6 @@ namespace UnityEngine
                 if (miss || tMin >= best) continue;
                 best = tMin;
                 hitInfo.collider = col;
-                hitInfo.distance = tMin;
-                hitInfo.point = origin + dir * tMin;
             }
             return hitInfo.collider != null;
         }
