@@ -64,15 +64,21 @@ public static class Level
         return sound;
     }
 
+    /// <summary>A bare rabbit body: a box tagged Rabbit with a Rigidbody.</summary>
+    public static GameObject Body(Vector3 position)
+    {
+        GameObject body = Box("Rabbit", position, false, "Rabbit");
+        body.AddComponent<Rigidbody>();
+        return body;
+    }
+
     /// <summary>
     /// The rabbit: a body tagged Rabbit with a box, a Rigidbody and Move; a model child facing down with MMove and
     /// its clips; two probe children looking down, with Drop and DropPos2. Gives the model's MMove.
     /// </summary>
     public static MMove Rabbit(SoundManager sound, Vector3 position)
     {
-        GameObject body = Make("Rabbit", position, null, "Rabbit");
-        body.AddComponent<BoxCollider>();
-        body.AddComponent<Rigidbody>();
+        GameObject body = Body(position);
         Move move = body.AddComponent<Move>();
         GameObject model = Make("RabbitModel", position, body.transform);
         model.transform.eulerAngles = new Vector3(0, 180, 0);

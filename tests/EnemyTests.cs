@@ -10,9 +10,7 @@ public class EnemyTests : Scene
     static GameObject Bunny(Vector3 position)
     {
         MMove.state = MMove.moveState.none;
-        GameObject rabbit = Level.Box("Rabbit", position, false, "Rabbit");
-        rabbit.AddComponent<Rigidbody>();
-        return rabbit;
+        return Level.Body(position);
     }
 
     static GameObject Box(string name, Vector3 position, Vector3 scale, bool trigger = true)

@@ -7,13 +7,6 @@ public class PuzzleTests : Scene
 {
     static readonly Material Normal = new Material { name = "Normal" }, Push = new Material { name = "Push" }, Complete = new Material { name = "Complete" };
 
-    static GameObject Body(Vector3 p)
-    {
-        GameObject b = Level.Box("Rabbit", p, false, "Rabbit");
-        b.AddComponent<Rigidbody>();
-        return b;
-    }
-
     static AudioSource Speaker(SoundManager s, string name) { return s.transform.FindChild(name).GetComponent<AudioSource>(); }
 
     static Material Colour(GameObject g) { return g.GetComponent<MeshRenderer>().sharedMaterial; }
@@ -40,7 +33,7 @@ public class PuzzleTests : Scene
         plate.UpDwonHeight = 1;
         plate.UpDwonSpeed = 3;
         Transform wall = plate.WhatBlock.transform, top = plate.AnimBlock.transform;
-        GameObject rabbit = Body(On(plate));
+        GameObject rabbit = Level.Body(On(plate));
         Steps(1);
         Assert.Equal(-0.95f, wall.position.y, 0.0001f);
         Steps(30);
@@ -86,7 +79,7 @@ public class PuzzleTests : Scene
     {
         SoundManager sound = Level.Sound();
         var random = OrderButtons(sound, out BlockStepOnOrder order);
-        GameObject rabbit = Body(new Vector3(0, 0.5f, -3));
+        GameObject rabbit = Level.Body(new Vector3(0, 0.5f, -3));
         AudioSource walls = Speaker(sound, "Door_Wall_Speaker"), button = Speaker(sound, "Button_Speaker");
         GameObject[] boxes = { order.MoveBox_1, order.MoveBox_2, order.MoveBox_3 };
         Steps(1);
@@ -122,7 +115,7 @@ public class PuzzleTests : Scene
         var turtle = Level.Make<NavMeshAgent>("Turtle", new Vector3(0, 0, 20));
         turtle.gameObject.AddComponent<Turtle_MoveControl>();
         turtle.destination = new Vector3(0, 0, 30);
-        GameObject rabbit = Body(new Vector3(0, 0.5f, -3));
+        GameObject rabbit = Level.Body(new Vector3(0, 0.5f, -3));
         Steps(1);
         rabbit.transform.position = OnOrder(random, 1);
         Steps(30);
@@ -170,7 +163,7 @@ public class PuzzleTests : Scene
         door.Left_Door = Level.Make("Left", Vector3.zero);
         door.Right_Door = Level.Make("Right", Vector3.zero);
         KeyBlock[] keys = Switches(sound, door, new Vector3(0, 0, -5), new Vector3(3, 0, -5));
-        GameObject rabbit = Body(On(keys[1]));
+        GameObject rabbit = Level.Body(On(keys[1]));
         AudioSource button = Speaker(sound, "Button_Speaker"), walls = Speaker(sound, "Door_Wall_Speaker");
         Steps(30);
         Assert.Same(Push, Colour(keys[1].ColorButton));
@@ -204,7 +197,7 @@ public class PuzzleTests : Scene
             return d;
         }).ToArray();
         Transform[] dominoes = doors[0].DominoBlocks;
-        Body(new Vector3(0, 0.5f, 0));
+        Level.Body(new Vector3(0, 0.5f, 0));
         Assert.True(Level.StepUntil(() => doors[0].Open, 5));
         Steps(18);
         Near(Vector3.back, dominoes[0].up);
@@ -226,7 +219,7 @@ public class PuzzleTests : Scene
             return p;
         }).ToArray();
         Transform prison = plates[0].Prison.transform;
-        GameObject rabbit = Body(new Vector3(-4, 0.5f, 0));
+        GameObject rabbit = Level.Body(new Vector3(-4, 0.5f, 0));
         Steps(1);
         Assert.Equal(2f, prison.position.y);
         rabbit.transform.position = On(plates[0]);
@@ -256,7 +249,7 @@ public class PuzzleTests : Scene
     public void RabbitEnteringRaisesThePrisonAndStartsFallBackTime()
     {
         UpPrison up = Rising(Vector3.zero);
-        GameObject rabbit = Body(new Vector3(-3, 0.5f, 0));
+        GameObject rabbit = Level.Body(new Vector3(-3, 0.5f, 0));
         Steps(1);
         Assert.False(up.is_FallBackTime);
         rabbit.transform.position = On(up);
@@ -274,7 +267,7 @@ public class PuzzleTests : Scene
     {
         var shake = Level.Box("Shake", Vector3.zero, true).AddComponent<ShakeBlock>();
         shake.Teleportzone = Level.Make("Zone", new Vector3(0, 0, 2));
-        GameObject rabbit = Body(new Vector3(-3, 0.5f, 0));
+        GameObject rabbit = Level.Body(new Vector3(-3, 0.5f, 0));
         Steps(1);
         Assert.False(shake.Teleportzone.activeSelf);
         rabbit.transform.position = On(shake);
@@ -292,7 +285,7 @@ public class PuzzleTests : Scene
     {
         var domino = Level.Box("Domino", Vector3.zero, true).AddComponent<DominoBlock>();
         Transform[] d = domino.DominoBlocks = new[] { Level.Make("A", new Vector3(0, 0, 2)).transform, Level.Make("B", new Vector3(0, 0, 3)).transform };
-        Body(On(domino));
+        Level.Body(On(domino));
         Steps(18);
         Near(Vector3.right, d[0].up);
         Near(Vector3.up, d[1].up);
@@ -319,7 +312,7 @@ public class PuzzleTests : Scene
         statueBody.AddComponent<Rigidbody>();
         var statue = statueBody.AddComponent<StatueManager>();
         statue.TeleportBox = Enumerable.Range(0, 6).Select(i => Level.Make("TeleportBox", new Vector3(i, 0, 9))).ToArray();
-        GameObject rabbit = Body(new Vector3(-8, 0.5f, 0));
+        GameObject rabbit = Level.Body(new Vector3(-8, 0.5f, 0));
         Steps(1);
         Assert.Equal(4, random.Button.Select(b => b.direction).Distinct().Count());
         StatueButton first = random.Button[0];
@@ -386,7 +379,7 @@ public class PuzzleTests : Scene
             t.magicKey = Enumerable.Range(0, magic ? 3 : 2).Select(i => Level.Make("Key", Vector3.zero)).ToArray();
             return t;
         }).ToArray();
-        GameObject rabbit = Body(new Vector3(-3, 0.5f, 0));
+        GameObject rabbit = Level.Body(new Vector3(-3, 0.5f, 0));
         Steps(120);
         rabbit.transform.position = On(up);
         Steps(59);
@@ -416,7 +409,7 @@ public class PuzzleTests : Scene
         keys.DestroyBlock = Level.Make("Block", new Vector3(0, 0, 12));
         keys.CreateKeyDelay = 11;
         DragonPatton.PattonNum = 0;
-        GameObject rabbit = Body(On(up));
+        GameObject rabbit = Level.Body(On(up));
         Steps(655);
         Assert.Null(Object.FindObjectOfType<RandomBlock>());
         Steps(10);
@@ -452,7 +445,7 @@ public class PuzzleTests : Scene
         hands.Hand = Enumerable.Range(0, 8).Select(i => Level.Box("Hand", new Vector3(2 * i, 0, 0), true)).ToArray();
         foreach (GameObject h in hands.Hand) h.AddComponent<HandCollider>();
         hands.handCollider = new HandCollider[8];
-        GameObject rabbit = Body(new Vector3(0, 0.5f, -3));
+        GameObject rabbit = Level.Body(new Vector3(0, 0.5f, -3));
         Steps(1);
         Assert.True(hands.Arrow[0].activeSelf);
         for (int i = 0; i < 8; i++)

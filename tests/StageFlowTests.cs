@@ -49,7 +49,7 @@ public class StageFlowTests : Scene
     /// <summary>A goal trigger with T and a rabbit body standing in it.</summary>
     static T Goal<T>() where T : MonoBehaviour, new()
     {
-        Level.Box("Rabbit", new Vector3(0, 0.5f, 0), false, "Rabbit").AddComponent<Rigidbody>();
+        Level.Body(new Vector3(0, 0.5f, 0));
         return Level.Box("Goal", new Vector3(0, 0.5f, 0), true).AddComponent<T>();
     }
 
