@@ -60,8 +60,6 @@ namespace UnityEngine
         {
             foreach (Component c in SceneManager.components)
                 if (c is T t && c.gameObject.activeInHierarchy) return t;
-            foreach (GameObject g in SceneManager.gameObjects)
-                if (g is T t && g.activeInHierarchy) return t;
             return null;
         }
 
@@ -76,8 +74,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isPrefab;
         bool m_Active = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
