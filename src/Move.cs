@@ -111,11 +111,12 @@ public class Move : MonoBehaviour
     }
 
     /// <summary>
-    /// A wall within 0.5 units in the direction of travel stops the move. Rays toward other
+    /// A wall within 0.5 units in the direction of travel stops a moving rabbit. Rays toward other
     /// directions are ignored.
     /// </summary>
     void Ray()
     {
+        if (MMove.state != MMove.moveState.move) return;
         // The directions are local to the rabbit's rotation, so after turning, "forward" may not
         // point world up.
         Vector3 RayUp = transform.TransformDirection(Vector3.forward);

@@ -29,9 +29,8 @@ public class TeleportZone : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider coll){
-		// Sets the teleport state on any collider, before the tag check.
-		MMove.state = MMove.moveState.teleport;
 		if(coll.tag == "Rabbit"){
+			MMove.state = MMove.moveState.teleport;
 			Drop.isTeleport = true;
 			Rabbit.position = TeleportPoint.position;
 			checkRabbit = true;

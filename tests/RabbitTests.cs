@@ -151,7 +151,13 @@ public class RabbitTests : Scene
         TeleportZone teleport = zone.AddComponent<TeleportZone>();
         teleport.Rabbit = body;
         teleport.TeleportPoint = Level.Make("TeleportPoint", new Vector3(0, 0.5f, 3)).transform;
+        GameObject thorn = Level.Box("Thorn", zone.transform.position);
+        thorn.AddComponent<Rigidbody>();
+        Steps(2);
+        thorn.transform.position = new Vector3(2.3f, 0.5f, -3);
         Input.SetKeyDown(KeyCode.RightArrow);
+        Steps(1);
+        Assert.Equal(MMove.moveState.move, MMove.state);
         Assert.True(Level.StepUntil(() => MMove.state == MMove.moveState.teleport, 60));
         Assert.Equal(new Vector3(0, 0.5f, 3), body.position);
         Steps(1);
@@ -184,6 +190,14 @@ public class RabbitTests : Scene
         Input.SetKeyDown(KeyCode.RightArrow);
         Steps(1);
         Assert.Equal(MMove.moveState.move, MMove.state);
+
+        GameObject ahead = Level.Box("Egg", body.position + new Vector3(1.6f, 0, 0), true);
+        ahead.AddComponent<Egg_Scripts>();
+        Assert.True(Level.StepUntil(() => ahead == null, 60));
+        Steps(1);
+        Assert.Equal(MMove.moveState.stun, MMove.state);
+        Assert.False(MMove.isRabbitInput);
+        Assert.True(Playing("Rabbit_Stun"));
     }
 
     void AssertDead(int vibrations)
@@ -207,6 +221,13 @@ public class RabbitTests : Scene
         Steps(5);
         AssertDead(1);
         Assert.Equal(1, voice.playCount);
+
+        UnityEngine.SceneManagement.SceneManager.NewScene();
+        Play();
+        Level.Box("Octopus", body.position + new Vector3(1.6f, 0, 0), true).AddComponent<Octopus_Trigger>();
+        Input.SetKeyDown(KeyCode.RightArrow);
+        Assert.True(Level.StepUntil(() => MMove.state == MMove.moveState.GameOver, 60));
+        AssertDead(1);
     }
 
     [Fact]

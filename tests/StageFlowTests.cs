@@ -7,14 +7,14 @@ using Xunit;
 
 public class StageFlowTests : Scene
 {
-    /// <summary>A level at that stage: floor, sound, rabbit, stage flow with start points 4 apart, a camera area for each.</summary>
-    static StageRabbitPos Build(int stage, int points)
+    /// <summary>A level at that stage: floor, sound, rabbit, stage flow with start points apart from x first on, a camera area for each.</summary>
+    static StageRabbitPos Build(int stage, int points, int apart = 4, int first = 0)
     {
         StageRabbitPos.PracticeStage = stage;
         Game_UI.Input_Stop = false;
         var starts = new Vector3[points];
-        for (int i = 0; i < points; i++) starts[i] = new Vector3(4 * i, 0.5f, 0);
-        Level.Floor(-1, 4 * points, -1, 1);
+        for (int i = 0; i < points; i++) starts[i] = new Vector3(first + apart * i, 0.5f, 0);
+        Level.Floor(first - 1, first + apart * points, -1, 1);
         SoundManager sound = Level.Sound();
         StageRabbitPos flow = Level.Stage(sound, Level.Rabbit(sound, starts[0]), starts);
         CameraTest camera = flow.camera;
@@ -80,6 +80,13 @@ public class StageFlowTests : Scene
         Clear(flow, 2);
         Steps(1);
         Assert.Equal(20, PlayerPrefs.GetInt("BastLevel"));
+
+        SceneManager.NewScene();
+        flow = Build(2, 3, 6, -6);
+        Assert.True(Level.StepUntil(() => Game_UI.Input_Stop, 200));
+        Assert.Equal(new Vector3(0, 0.5f, 0), flow.Rabbit.transform.position);
+        Input.SetKeyDown(KeyCode.RightArrow);
+        Assert.True(Level.StepUntil(() => StageRabbitPos.PracticeStage == 3, 120));
         Assert.Equal(0, SceneManager.exceptionCount);
     }
 

@@ -71,7 +71,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest box along the ray within the distance, triggers included, never one that holds the origin.</summary>
+        /// <summary>The nearest box along the ray nearer than the distance, triggers included, never one whose bounds, faces included, hold the origin.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
@@ -82,7 +82,7 @@ namespace UnityEngine
                 if (!(c is Collider col) || !col.InScene) continue;
                 Vector3 p = col.transform.position, h = col.HalfSize;
                 float[] o = { origin.x - p.x, origin.y - p.y, origin.z - p.z }, d = { dir.x, dir.y, dir.z }, e = { h.x, h.y, h.z };
-                if (Math.Abs(o[0]) < e[0] && Math.Abs(o[1]) < e[1] && Math.Abs(o[2]) < e[2]) continue;
+                if (Math.Abs(o[0]) <= e[0] && Math.Abs(o[1]) <= e[1] && Math.Abs(o[2]) <= e[2]) continue;
                 float tMin = 0, tMax = maxDistance;
                 bool miss = false;
                 for (int i = 0; i < 3 && !miss; i++)
@@ -97,7 +97,7 @@ namespace UnityEngine
                     tMax = Math.Min(tMax, Math.Max(t1, t2));
                     miss = tMin > tMax;
                 }
-                if (miss || tMin >= best) continue;
+                if (miss || tMin >= maxDistance || tMin >= best) continue;
                 best = tMin;
                 hitInfo.collider = col;
             }
