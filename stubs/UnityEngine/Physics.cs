@@ -76,7 +76,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
-            float best = float.MaxValue;
+            float best = maxDistance;
             foreach (Component c in SceneManager.components)
             {
                 if (!(c is Collider col) || !col.InScene) continue;
@@ -97,7 +97,7 @@ namespace UnityEngine
                     tMax = Math.Min(tMax, Math.Max(t1, t2));
                     miss = tMin > tMax;
                 }
-                if (miss || tMin >= maxDistance || tMin >= best) continue;
+                if (miss || tMin >= best) continue;
                 best = tMin;
                 hitInfo.collider = col;
             }
