@@ -236,7 +236,7 @@ public class BlockStepOnOrder : MonoBehaviour
         {
             if (Box.transform.position.x < NowPos)
             {
-                Box.transform.Translate(LeftAndRight * Time.deltaTime * UpDwonSpeed);
+                Box.transform.Translate(-LeftAndRight * Time.deltaTime * UpDwonSpeed);
             }
             else if(Box.transform.position.x > NowPos)
             {
@@ -262,7 +262,7 @@ public class BlockStepOnOrder : MonoBehaviour
         {
             if (Box.transform.position.x > NowPos)
             {
-                Box.transform.Translate(LeftAndRight * Time.deltaTime * UpDwonSpeed);
+                Box.transform.Translate(-LeftAndRight * Time.deltaTime * UpDwonSpeed);
             }
 
             else if (Box.transform.position.x < NowPos)

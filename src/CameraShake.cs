@@ -22,21 +22,25 @@ public class CameraShake : MonoBehaviour {
 
     void OnEnable()
     {
+        originalPos = camTransform.localPosition;
     }
 
     void Update()
     {   
-        // Captured each frame from the current position, so offsets build on the previous frame's
-        // offset.
-        originalPos = camTransform.localPosition;
-
         if (shake > 0)
         {
             camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
             shake -= Time.deltaTime * decreaseFactor;
+            // The shake has run out: back to where it started.
+            if (shake <= 0)
+            {
+                camTransform.localPosition = originalPos;
+            }
         }
         else
         {
+            // Captured only while still, so each offset is taken from the resting position.
+            originalPos = camTransform.localPosition;
             // Clamps negative leftovers so later checks start from zero.
             shake = 0f;
         }

@@ -228,19 +228,20 @@ public class DragonPatton : MonoBehaviour
 
     /// <summary>
     /// Waits noneTime seconds and then returns to whichever pattern the delay flags queued; at
-    /// normal difficulty the wait is forced to 1 s.
+    /// normal difficulty the wait is 1 s.
     /// </summary>
     void DelayPatton()
     {
         Debug.Log(noneTime);
         m_Time += Time.smoothDeltaTime;
+        float delayTime = noneTime;
         if(PattonNum == 1)
         {
-            noneTime = 1;
+            delayTime = 1;
         }
 
-        // If noneTime is 0 or less, the delay ends on its first frame.
-        if (m_Time >= noneTime)
+        // If the wait is 0 or less, the delay ends on its first frame.
+        if (m_Time >= delayTime)
         {
             m_Time = 0;
 

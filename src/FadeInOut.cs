@@ -65,7 +65,7 @@ public class FadeInOut : MonoBehaviour {
 				image.color += new Color(image.color.r, image.color.g, image.color.b, 0.04f);//점점 이미지가 어두워짐;
 			}
 
-			if(image.color.a >= 0.9f){
+			if((m_Time >= 13f || isChangeScene) && image.color.a >= 0.9f){
 				m_FadeType = FadeType.none;
 				if(TutorialGo == 0){
 					Application.LoadLevel("Rabbit_Tutorial_One");

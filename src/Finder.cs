@@ -9,9 +9,13 @@ public class Finder : MonoBehaviour {
 private static Finder Instance; //이건 하나만 만들어지면 되기 때문에 들어옴 
 void Awake() //값따위 설정은 start보다 빠른 awake에서 하는게 구조적으로 좋다네  
     {
-        // GameObject is not a component type, so this GetComponentsInChildren call cannot return
-        // the child objects themselves.
-        obj = transform.GetComponentsInChildren<GameObject>();
+        // GameObject is not a component type, so the objects are taken from their transforms.
+        Transform[] children = transform.GetComponentsInChildren<Transform>();
+        obj = new GameObject[children.Length];
+        for (int i = 0; i < children.Length; i++)
+        {
+            obj[i] = children[i].gameObject;
+        }
     }
 
 static int ChoiceRoding; 

@@ -28,9 +28,12 @@ public class Ink : MonoBehaviour {
 		
 		if (Lerp_Time > 1 ) {
 			Lerp_Time = 0;
-			// The stain is placed 0.2 above whatever the ray hits within 3 units below.
+			// The stain is placed 0.2 above whatever the ray hits within 3 units below; over a gap
+			// there is no stain.
 			ink_trans = GetTransform();
-			Instantiate(ink_Pollution, ink_trans.position + new Vector3(0, 0.2f, 0), Quaternion.identity);
+			if (ink_trans != null) {
+				Instantiate(ink_Pollution, ink_trans.position + new Vector3(0, 0.2f, 0), Quaternion.identity);
+			}
 			Destroy (this.gameObject);  
 		}
 	}

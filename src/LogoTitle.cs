@@ -36,7 +36,9 @@ public class LogoTitle : MonoBehaviour {
 		//밝아진 후 1.5초 뒤 어두워짐.
 		if (spriteState == 0) {
 			// Alpha changes 0.01 per frame, so about 90 frames from 1 to 0.1.
-			FadeInOut.color -= new Color(0.0f, 0.0f, 0.0f, 0.01f);
+			if(FadeInOut.color.a > 0.1f){
+				FadeInOut.color -= new Color(0.0f, 0.0f, 0.0f, 0.01f);
+			}
 
 			if(FadeInOut.color.a <= 0.1f){
 				m_Time += Time.smoothDeltaTime;

@@ -159,7 +159,10 @@ public class MMove : MonoBehaviour
                 isSound = false;
 
                 //난 숨쉬고 있다!
-                Rabbit_Anim.Play("Rabbit_Idle01");
+                if (m_Time < 4)
+                {
+                    Rabbit_Anim.Play("Rabbit_Idle01");
+                }
                 m_Time += Time.smoothDeltaTime;
 
                 // Idle01 plays until 4 s, Idle02 from 4 to 6.5 s, then the cycle restarts.

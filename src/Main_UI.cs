@@ -48,8 +48,7 @@ public class Main_UI : MonoBehaviour {
 
 		//Title 관련
 		Input_Setting = true;						//Input true
-		// Unlike the pause menu, toggles are enabled from the start here.
-		Input_Button = true;						//Input true (세팅 버튼 안눌림)
+		Input_Button = false;						//Input false (세팅 버튼 안눌림)
 
 		if (saveDate.SoundOnOff == 1) {
 			UI_Sound_On_icon.SetActive (true);

@@ -61,6 +61,17 @@ public class MonsterManager : MonoBehaviour {
 
 		}
 
+		// A drop in the stage, as into a new chapter, shows every group again and starts the hiding
+		// over as Start does.
+		if(StageLevel + 1 < ActiveTrue_MonsterIndex){
+			for(int i=0; i<Monster.Length; ++i){
+				Monster[i].ActiveSetting(true);
+			}
+			ActiveFalse_MonsterIndex = (StageLevel + 2);
+			ActiveTrue_MonsterIndex = (StageLevel+1);
+			ActiveIndex = 1;
+		}
+
 		Debug.Log("Current Stage : " + StageRabbitPos.PracticeStage);
 		Debug.Log("StageLeve : " + StageLevel);
 		Debug.Log("Active true : " + ActiveTrue_MonsterIndex);

@@ -53,13 +53,15 @@ public class PrisonKeyBlock : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerExit(){
-		pos.y = pos.y+0.05f;
-		this.gameObject.transform.position = pos;
-		// With PrisonKind false the prison never returns once lowered.
-		if(PrisonKind){
-			if(upCount <= 46){
-				checkRabbit = false;
+	void OnTriggerExit(Collider coll){
+		if(coll.transform.tag == "Rabbit"){
+			pos.y = pos.y+0.05f;
+			this.gameObject.transform.position = pos;
+			// With PrisonKind false the prison never returns once lowered.
+			if(PrisonKind){
+				if(upCount <= 46){
+					checkRabbit = false;
+				}
 			}
 		}
 	}

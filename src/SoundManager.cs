@@ -424,17 +424,16 @@ button.Button_GenerateSound_Clip != null)
             // going negative.
             Fade_IN_Source.volume -= 0.05f;
 
-            // The incoming track rises by 0.05 while it is at or below the cap, so it can
-            // overshoot by up to one step: with a cap of 0.5 it goes 0.45 to 0.5 to 0.55, and only
-            // the next call sees it above the cap and ends the change. A cap of 1 or more never
-            // ends the change, because volume clamps at 1.
-            if (Fade_Out_Source.volume <= Fade_Out_Max_Volume)
+            // The incoming track rises by 0.05 while it is below the cap, and the first call that
+            // finds it at or above the cap ends the change, so a cap of 1 ends once volume clamps
+            // at 1.
+            if (Fade_Out_Source.volume < Fade_Out_Max_Volume)
             {
                 Fade_Out_Source.volume += 0.05f;
             }
             else
             {
-                // The finish flag is cleared only when the incoming track has passed its cap, not
+                // The finish flag is cleared only when the incoming track has reached its cap, not
                 // when the outgoing track has reached 0. The callback must therefore keep calling
                 // until this happens even after the outgoing source has stopped.
                 Change_Finish = false;
@@ -687,9 +686,11 @@ camer_ui.Camera_CameraChangeSound_Clip != null)
     //토끼가 뛰는 소리 멈춤
     public void Rabbit_RunStop()
     {
-        // There is no null check here. Calling this before any rabbit sound, or before the mute
-        // methods have cached the source, throws.
-        rabbit.Rabbit_Source.Stop();
+        // A source not yet cached has played nothing, so there is nothing to stop.
+        if (rabbit.Rabbit_Source != null)
+        {
+            rabbit.Rabbit_Source.Stop();
+        }
     }
 
     //토끼가 죽는 소리
@@ -1149,8 +1150,8 @@ boss.Boss_EarthquakeSound_Clip != null)
 
     /// <summary>
     /// The methods first cache every group's source and then mute each one. The mute flag stays on
-    /// the AudioSource, so sounds started later stay silent until SoundMuteOff. Any group speaker
-    /// left unassigned throws in the caching step.
+    /// the AudioSource, so sounds started later stay silent until SoundMuteOff. A group speaker
+    /// left unassigned is skipped.
     /// </summary>
     public void SoundMuteOn() //모든 사운드들을 뮤트 온
     {
@@ -1162,80 +1163,80 @@ boss.Boss_EarthquakeSound_Clip != null)
             SoloSoundSource.mute = true;
         }
 
-        if (button.Button_Source == null)
+        if (button.Button_Source == null && button.Button_Speaker != null)
         {
             button.Button_Source = button.Button_Speaker.GetComponent<AudioSource>();
         }
 
-        if (door_wall.Door_Wall_Source == null)
+        if (door_wall.Door_Wall_Source == null && door_wall.Door_Wall_Speaker != null)
         {
             door_wall.Door_Wall_Source = door_wall.Door_Wall_Speaker.GetComponent<AudioSource>();
         }
 
-        if (main_bgm.Main_BGM_Source == null)
+        if (main_bgm.Main_BGM_Source == null && main_bgm.Main_BGM_Speaker != null)
         {
             main_bgm.Main_BGM_Source = main_bgm.Main_BGM_Speaker.GetComponent<AudioSource>();
         }
 
-        if (boss_bgm.Boss_BGM_Source == null)
+        if (boss_bgm.Boss_BGM_Source == null && boss_bgm.Boss_BGM_Speaker != null)
         {
             boss_bgm.Boss_BGM_Source = boss_bgm.Boss_BGM_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (stage.Stage_Source == null)
+        if (stage.Stage_Source == null && stage.Stage_Speaker != null)
         {
             stage.Stage_Source = stage.Stage_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (bubble.Bubble_Source == null)
+        if (bubble.Bubble_Source == null && bubble.Bubble_Speaker != null)
         {
             bubble.Bubble_Source = bubble.Bubble_Speaker.GetComponent<AudioSource>();
         }
 
-        if (camer_ui.Camera_UI_Source == null)
+        if (camer_ui.Camera_UI_Source == null && camer_ui.Camera_UI_Speaker != null)
         {
             camer_ui.Camera_UI_Source = camer_ui.Camera_UI_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (rabbit.Rabbit_Source == null)
+        if (rabbit.Rabbit_Source == null && rabbit.Rabbit_Speaker != null)
         {
             rabbit.Rabbit_Source = rabbit.Rabbit_Speaker.GetComponent<AudioSource>();
         }
 
-        if (turtle.Turtle_Source == null)
+        if (turtle.Turtle_Source == null && turtle.Turtle_Speaker != null)
         {
             turtle.Turtle_Source = turtle.Turtle_Speaker.GetComponent<AudioSource>();
         }
 
-        if (seahorse.Seahorse_Source == null)
+        if (seahorse.Seahorse_Source == null && seahorse.Seahorse_Speaker != null)
         {
             seahorse.Seahorse_Source = seahorse.Seahorse_Speaker.GetComponent<AudioSource>();
         }
 
-        if (octopus.Octopus_Source == null)
+        if (octopus.Octopus_Source == null && octopus.Octopus_Speaker != null)
         {
             octopus.Octopus_Source = octopus.Octopus_Speaker.GetComponent<AudioSource>();
         }
 
-        if (puffer.Puffer_Source == null)
+        if (puffer.Puffer_Source == null && puffer.Puffer_Speaker != null)
         {
             puffer.Puffer_Source = puffer.Puffer_Speaker.GetComponent<AudioSource>();
         }
 
-        if (shark.Shark_Source == null)
+        if (shark.Shark_Source == null && shark.Shark_Speaker != null)
         {
             shark.Shark_Source = shark.Shark_Speaker.GetComponent<AudioSource>();
         }
 
-        if (dragon.Dragon_Source == null)
+        if (dragon.Dragon_Source == null && dragon.Dragon_Speaker != null)
         {
             dragon.Dragon_Source = dragon.Dragon_Speaker.GetComponent<AudioSource>();
         }
 
-        if (boss.Boss_Source == null)
+        if (boss.Boss_Source == null && boss.Boss_Speaker != null)
         {
             boss.Boss_Source = boss.Boss_Speaker.GetComponent<AudioSource>();
         }
@@ -1331,75 +1332,75 @@ boss.Boss_EarthquakeSound_Clip != null)
             SoloSoundSource.mute = false;
         }
 
-        if (button.Button_Source == null)
+        if (button.Button_Source == null && button.Button_Speaker != null)
         {
             button.Button_Source = button.Button_Speaker.GetComponent<AudioSource>();
         }
 
-        if (door_wall.Door_Wall_Source == null)
+        if (door_wall.Door_Wall_Source == null && door_wall.Door_Wall_Speaker != null)
         {
             door_wall.Door_Wall_Source = door_wall.Door_Wall_Speaker.GetComponent<AudioSource>();
         }
 
-        if (main_bgm.Main_BGM_Source == null)
+        if (main_bgm.Main_BGM_Source == null && main_bgm.Main_BGM_Speaker != null)
         {
             main_bgm.Main_BGM_Source = main_bgm.Main_BGM_Speaker.GetComponent<AudioSource>();
         }
 
-        if (boss_bgm.Boss_BGM_Source == null)
+        if (boss_bgm.Boss_BGM_Source == null && boss_bgm.Boss_BGM_Speaker != null)
         {
             boss_bgm.Boss_BGM_Source = boss_bgm.Boss_BGM_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (stage.Stage_Source == null)
+        if (stage.Stage_Source == null && stage.Stage_Speaker != null)
         {
             stage.Stage_Source = stage.Stage_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (bubble.Bubble_Source == null)
+        if (bubble.Bubble_Source == null && bubble.Bubble_Speaker != null)
         {
             bubble.Bubble_Source = bubble.Bubble_Speaker.GetComponent<AudioSource>();
         }
 
 
-        if (rabbit.Rabbit_Source == null)
+        if (rabbit.Rabbit_Source == null && rabbit.Rabbit_Speaker != null)
         {
             rabbit.Rabbit_Source = rabbit.Rabbit_Speaker.GetComponent<AudioSource>();
         }
 
-        if (turtle.Turtle_Source == null)
+        if (turtle.Turtle_Source == null && turtle.Turtle_Speaker != null)
         {
             turtle.Turtle_Source = turtle.Turtle_Speaker.GetComponent<AudioSource>();
         }
 
-        if (seahorse.Seahorse_Source == null)
+        if (seahorse.Seahorse_Source == null && seahorse.Seahorse_Speaker != null)
         {
             seahorse.Seahorse_Source = seahorse.Seahorse_Speaker.GetComponent<AudioSource>();
         }
 
-        if (octopus.Octopus_Source == null)
+        if (octopus.Octopus_Source == null && octopus.Octopus_Speaker != null)
         {
             octopus.Octopus_Source = octopus.Octopus_Speaker.GetComponent<AudioSource>();
         }
 
-        if (puffer.Puffer_Source == null)
+        if (puffer.Puffer_Source == null && puffer.Puffer_Speaker != null)
         {
             puffer.Puffer_Source = puffer.Puffer_Speaker.GetComponent<AudioSource>();
         }
 
-        if (shark.Shark_Source == null)
+        if (shark.Shark_Source == null && shark.Shark_Speaker != null)
         {
             shark.Shark_Source = shark.Shark_Speaker.GetComponent<AudioSource>();
         }
 
-        if (dragon.Dragon_Source == null)
+        if (dragon.Dragon_Source == null && dragon.Dragon_Speaker != null)
         {
             dragon.Dragon_Source = dragon.Dragon_Speaker.GetComponent<AudioSource>();
         }
 
-        if (boss.Boss_Source == null)
+        if (boss.Boss_Source == null && boss.Boss_Speaker != null)
         {
             boss.Boss_Source = boss.Boss_Speaker.GetComponent<AudioSource>();
         }

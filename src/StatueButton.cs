@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Button sinks while stepped on and rises back otherwise; the first rabbit press also chooses the
-/// shared slide direction.
+/// Button sinks while stepped on and rises back otherwise; the first rabbit press on a button of the
+/// current order also chooses the shared slide direction.
 /// </summary>
 public class StatueButton : MonoBehaviour
 {
@@ -23,8 +23,8 @@ public class StatueButton : MonoBehaviour
     public enum Direction { UP, Dwon, Left, Right, Null }
     public Direction direction;
     /// <summary>
-    /// Shared slide direction; only the first rabbit press after a reset sets it, and Null means no
-    /// slide is pending.
+    /// Shared slide direction; only the first rabbit press of the current order after a reset sets
+    /// it, and Null means no slide is pending.
     /// </summary>
     public static Direction M_direction;
 
@@ -79,8 +79,9 @@ public class StatueButton : MonoBehaviour
             StepOn_OnOff = true;
             rend_ColorButton.sharedMaterial = Push_Color;
 
-            // Ignore further presses until a statue finishes its slide and resets this to Null.
-            if (M_direction == Direction.Null)
+            // Ignore further presses until a statue finishes its slide and resets this to Null, and
+            // presses of a button whose statue is not the current one.
+            if (M_direction == Direction.Null && Button_Order == StatueManager.Now_Statue_Order)
             {
                 M_direction = direction;
             }

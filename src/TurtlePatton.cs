@@ -101,6 +101,7 @@ public class TurtlePatton : MonoBehaviour {
                 m_Time = 0;
                 isTurtleMove = false;
                 m_CanRushAnim = true;
+                m_CanCreateEgg = true;
                 m_PattonCycle = 0;
                 m_IsPatton1Move = true;
                 
@@ -240,7 +241,8 @@ public class TurtlePatton : MonoBehaviour {
 
             isDungAnim = false;
 
-            // One egg per egg pattern; m_CanCreateEgg is set again when the pattern ends.
+            // One egg per egg pattern; m_CanCreateEgg is set again when the pattern ends or the
+            // rabbit is seen again.
             if (m_Time > 1 && m_CanCreateEgg == true)
             {
                 
@@ -324,8 +326,11 @@ public class TurtlePatton : MonoBehaviour {
     {
         m_TargetPos = GetTargetPos();
         // GetTargetPos returns null when the downward ray hits nothing or hits only a NavMeshBake
-        // collider.
-        Instantiate(Egg, new Vector3(m_TargetPos.position.x, m_TargetPos.position.y + 0.5f, m_TargetPos.position.z), Quaternion.identity);
+        // collider; then no egg is laid.
+        if (m_TargetPos != null)
+        {
+            Instantiate(Egg, new Vector3(m_TargetPos.position.x, m_TargetPos.position.y + 0.5f, m_TargetPos.position.z), Quaternion.identity);
+        }
         m_CanCreateEgg = false;
     }
 

@@ -265,10 +265,15 @@ public class Turtle_Boss : MonoBehaviour {
         Vector3 dir = Vector3.down;
         RaycastHit hitInfo;
 
-        // On touching ground, switch from physics to navigation. After the Rigidbody is destroyed,
-        // the null check stops gravity being set again.
+        // On touching ground, switch from physics to navigation, and make the landing point the
+        // place to return to. After the Rigidbody is destroyed, the null check stops gravity
+        // being set again.
         if (Physics.Raycast(transform.position, dir, out hitInfo, 0.5f))
         {
+            if (!m_TurtleNav.enabled)
+            {
+                originalPos = transform.position;
+            }
             m_TurtleNav.enabled = true;
             Destroy(Turtle_Rigidbody);
         } else if(!Physics.Raycast(transform.position, dir, out hitInfo, 0.5f) && m_CheckRabbit.checkRabbit && Turtle_Rigidbody != null) {

@@ -67,9 +67,9 @@ public class UICameraSlider : MonoBehaviour {
 				}
 				if(isMove == true){
 					// Position is the press-time origin plus drag distance, 15 pixels per world
-					// unit, e.g. dragging down 150 px raises the map by 10.
+					// unit, e.g. dragging down 150 px raises the map by 10, kept within the limits.
 					this.transform.position = new Vector3 (this.transform.position.x,
-					                                       m_OriginalPos.y + (m_MouseDownPos.y - m_MouseEndPos.y) / 15f,
+					                                       Mathf.Clamp(m_OriginalPos.y + (m_MouseDownPos.y - m_MouseEndPos.y) / 15f, LowPos, HighPos),
 					                                       this.transform.position.z);
 				}
 			}

@@ -131,23 +131,24 @@ public class CameraSoundTests : Scene
     [Fact]
     public void ShakeMovesTheCameraForHalfASecondThenStops()
     {
-        var shake = Level.Make<CameraShake>("Main Camera", new Vector3(1, 2, 3));
+        Vector3 start = new Vector3(1, 2, 3);
+        var shake = Level.Make<CameraShake>("Main Camera", start);
         shake.shakeAmount = 0.1f;
         CameraShake.shake = 0.5f;
-        Vector3 last = shake.transform.position;
         int frames = 0;
-        while (CameraShake.shake > 0 && frames < 100)
+        for (; CameraShake.shake > 0 && frames < 100; frames++)
         {
             Steps(1);
-            float moved = (shake.transform.position - last).magnitude;
-            Assert.InRange(moved, 1e-6f, 0.1001f);
-            last = shake.transform.position;
-            frames++;
+            if (CameraShake.shake > 0) Assert.InRange((shake.transform.position - start).magnitude, 1e-6f, 0.1001f);
         }
         Assert.InRange(frames, 30, 31);
+        Assert.Equal(start, shake.transform.position);
+        shake.transform.position = start + Vector3.up;
         Steps(5);
+        CameraShake.shake = 0.1f;
+        Assert.True(Level.StepUntil(() => CameraShake.shake == 0, 10));
         Assert.Equal(0f, CameraShake.shake);
-        Assert.Equal(last, shake.transform.position);
+        Assert.Equal(start + Vector3.up, shake.transform.position);
     }
 
     [Fact]
@@ -201,6 +202,7 @@ public class CameraSoundTests : Scene
             Assert.InRange(source.pitch, 0.9999f + pitchFrom, 1.0001f + pitchTo);
         }
 
+        Level.Sound().Rabbit_RunStop();
         AudioSource rabbit = Source(sound, "Rabbit");
         sound.Rabbit_RunSound();
         Assert.True(rabbit.loop && rabbit.isPlaying);
@@ -245,6 +247,12 @@ public class CameraSoundTests : Scene
         Assert.False(boss.isPlaying);
         sound.Boss_BGM_Sound();
         Assert.True(boss.isPlaying);
+        bool changing = true;
+        boss.volume = 0;
+        for (int i = 0; i < 30 && changing; i++) sound.BGM_Change(main, boss, 1, ref changing);
+        Assert.False(changing);
+        Assert.Equal(1, boss.volume);
+        Assert.False(main.isPlaying);
 
         sound.SoundMuteOn();
         AudioSource[] sources = sound.GetComponentsInChildren<AudioSource>();
@@ -256,6 +264,15 @@ public class CameraSoundTests : Scene
         Assert.All(sources, s => Assert.True(s.mute, s.name));
         sound.SoundMuteOff();
         Assert.All(sources, s => Assert.False(s.mute, s.name));
+
+        SoundManager unassigned = Level.Sound();
+        var shark = unassigned.shark;
+        shark.Shark_Speaker = null;
+        unassigned.shark = shark;
+        unassigned.SoundMuteOn();
+        Assert.True(Source(unassigned, "Boss").mute);
+        unassigned.SoundMuteOff();
+        Assert.False(Source(unassigned, "Boss").mute);
     }
 
     [Fact]

@@ -107,6 +107,12 @@ public class EnemyTests : Scene
         Assert.True(anim.IsPlaying("Turtle_Run"));
         Frames(() => anim.IsPlaying("Turtle_Idle"));
         Assert.True(body.transform.position.x <= 0.5f);
+        turtle.PosibleRush = false;
+        turtle.EggPoint.position += Vector3.up * 5;
+        rabbit.transform.position = new Vector3(5, 0.5f, 0);
+        Assert.True(Level.StepUntil(() => anim.IsPlaying("Turtle_Dung"), 400));
+        Steps(130);
+        Assert.Null(GameObject.Find("Egg(Clone)"));
         Assert.Equal(0, SceneManager.exceptionCount);
     }
 
@@ -153,6 +159,9 @@ public class EnemyTests : Scene
         Assert.InRange(Frames(() => agent.speed == 6), 118, 122);
         Assert.Equal("Turtle_RushSound_Clip", Source(sound.turtle.Turtle_Speaker).clip.name);
         Assert.True(Level.StepUntil(() => MMove.state == MMove.moveState.death, 60));
+        rabbit.transform.position = new Vector3(6, 0.5f, -10);
+        Assert.True(Level.StepUntil(() => anim.IsPlaying("Turtle_Idle"), 600));
+        Assert.InRange(body.transform.position.y, 0.4f, 0.5f);
 
         body.SendMessage("CameraShakePlay");
         Assert.Equal(1, CameraShake.shake);
@@ -241,7 +250,8 @@ public class EnemyTests : Scene
         ink.AddComponent<BoxCollider>().isTrigger = true;
         ink.AddComponent<Rigidbody>();
         ink.AddComponent<Ink>().ink_Pollution = SceneManager.CreatePrefab("Stain");
-        Level.Make<Octopus_ink>("Octopus", new Vector3(0, 1.5f, 0)).Ink = ink;
+        var octopus = Level.Make<Octopus_ink>("Octopus", new Vector3(0, 1.5f, 0));
+        octopus.Ink = ink;
 
         Assert.InRange(Frames(() => GameObject.Find("Ink(Clone)") != null), 299, 303);
         Transform shot = GameObject.Find("Ink(Clone)").transform;
@@ -254,7 +264,10 @@ public class EnemyTests : Scene
         Vector3 stain = GameObject.Find("Stain(Clone)").transform.position;
         Assert.Equal(-2, stain.x, 0.01);
         Assert.Equal(-0.3, stain.y, 0.001);
+        octopus.transform.position = new Vector3(20, 1.5f, 0);
         Assert.InRange(Frames(() => GameObject.Find("Ink(Clone)") != null), 195, 201);
+        shot = GameObject.Find("Ink(Clone)").transform;
+        Assert.InRange(Frames(() => shot == null), 100, 103);
         Assert.Equal(0, SceneManager.exceptionCount);
     }
 
@@ -507,8 +520,8 @@ public class EnemyTests : Scene
         DragonPatton.PattonNum = 1;
         Near(new[] { 103, 103 }, Strikes(330).GetRange(1, 2));
         DragonPatton.PattonNum = 2;
-        // Hard: a strike and another HighPattonTime later; crazy: only the later one.
-        Near(new[] { 30, 103, 73, 30 }, Strikes(450).GetRange(1, 4));
+        // Hard: a strike and another HighPattonTime later; crazy: only the later one. The delay is noneTime again.
+        Near(new[] { 30, 163, 133, 30 }, Strikes(450).GetRange(1, 4));
         Assert.Equal(0, SceneManager.exceptionCount);
     }
 }

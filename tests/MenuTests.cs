@@ -220,6 +220,15 @@ public class MenuTests : Scene
     }
 
     [Fact]
+    public void FinderHoldsItselfAndItsChildren()
+    {
+        var finder = Level.Make<Finder>("Finder", Vector3.zero);
+        GameObject child = Level.Make("Child", Vector3.zero, finder.transform);
+        Steps(1);
+        Assert.Equal(new[] { finder.gameObject, child }, finder.obj);
+    }
+
+    [Fact]
     public void LogoIntroFadesTwiceThenLoadsTitle()
     {
         var logo = Level.Make<LogoTitle>("LogoTitle", Vector3.zero);
@@ -234,13 +243,9 @@ public class MenuTests : Scene
         Assert.True(Level.StepUntil(() => logo.FadeInOut.color.a <= 0.1f, 90));
 
         int held = 0;
-        for (float a = 1; logo.FadeInOut.color.a < a; held++)
-        {
-            a = logo.FadeInOut.color.a;
-            Steps(1);
-        }
+        for (float a = logo.FadeInOut.color.a; logo.FadeInOut.color.a == a; held++) Steps(1);
         Assert.InRange(held, 89, 91);
-        Assert.True(Level.StepUntil(() => logo.Logo.activeSelf, 200));
+        Assert.True(Level.StepUntil(() => logo.Logo.activeSelf, 81));
         Assert.False(logo.Obmevel.activeSelf);
         Assert.True(logo.FadeInOut.color.a >= 0.9f);
         Assert.True(Level.StepUntil(() => logo.FadeInOut.color.a <= 0.1f, 90));

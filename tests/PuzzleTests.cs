@@ -82,7 +82,11 @@ public class PuzzleTests : Scene
         GameObject rabbit = Level.Body(new Vector3(0, 0.5f, -3));
         AudioSource walls = Speaker(sound, "Door_Wall_Speaker"), button = Speaker(sound, "Button_Speaker");
         GameObject[] boxes = { order.MoveBox_1, order.MoveBox_2, order.MoveBox_3 };
-        Steps(1);
+        order.MoveBox_4_Left[1].transform.position = new Vector3(2.9f, 0, 9);
+        order.MoveBox_4_Right[1].transform.position = new Vector3(-2.9f, 0, 9);
+        Steps(3);
+        Assert.Equal(3f, order.MoveBox_4_Left[1].transform.position.x);
+        Assert.Equal(-3f, order.MoveBox_4_Right[1].transform.position.x);
         for (int n = 1; n <= 4; n++)
         {
             rabbit.transform.position = OnOrder(random, n);
@@ -315,6 +319,9 @@ public class PuzzleTests : Scene
         GameObject rabbit = Level.Body(new Vector3(-8, 0.5f, 0));
         Steps(1);
         Assert.Equal(4, random.Button.Select(b => b.direction).Distinct().Count());
+        random.Button[3].Button_Order = StatueManager.Statue_Order.Order_2;
+        rabbit.transform.position = On(random.Button[3]);
+        Steps(2);
         StatueButton first = random.Button[0];
         Vector3 to = new Vector3(0, 0.5f, 0) + new[] { Vector3.back, Vector3.forward, Vector3.right, Vector3.left }[(int)first.direction];
         rabbit.transform.position = On(first);

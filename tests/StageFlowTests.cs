@@ -283,7 +283,7 @@ public class StageFlowTests : Scene
     [Fact]
     public void TitleFadesOutToTheTutorialOnceThenToTheCartoon()
     {
-        Fade(FadeInOut.FadeType.MainScene, 0.8f);
+        Fade(FadeInOut.FadeType.MainScene, 1);
         Steps(779);
         Assert.Null(Application.loadedLevelName);
         Assert.True(Level.StepUntil(() => Application.loadedLevelName != null, 160));
@@ -330,6 +330,10 @@ public class StageFlowTests : Scene
         Steps(5);
         bool[] shown = manager.Monster.Select(m => m.Monster_Level[0].activeSelf).ToArray();
         Assert.Equal(new[] { false, true, true, true, false, false }, shown);
+        StageRabbitPos.PracticeStage = 16;
+        Steps(5);
+        shown = manager.Monster.Select(m => m.Monster_Level[0].activeSelf).ToArray();
+        Assert.Equal(new[] { true, true, true, false, false, false }, shown);
         Assert.Equal(0, SceneManager.exceptionCount);
     }
 
