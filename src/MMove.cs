@@ -54,7 +54,7 @@ public class MMove : MonoBehaviour
     bool R_M90Rotate;
     bool R_180Rotate;
     Vector3 R_CurrentPos;
-    bool turning;
+    bool canTurn;
     float m_Time;
     float Lerp_Time;
     public static bool Move_OnOff = false;
@@ -88,7 +88,7 @@ public class MMove : MonoBehaviour
 
     void Start()
     {
-        turning = true;
+        canTurn = true;
         Lerp_Time = 0;
         m_Time = 0;
         Move_OnOff = false;
@@ -299,7 +299,7 @@ public class MMove : MonoBehaviour
     {
         bool isTurned = false;
 
-        if (turning == true)
+        if (canTurn == true)
         {
 
             if (Input.GetKeyDown(KeyCode.UpArrow) || MMove.touch == MMove.touchState.up)
@@ -335,7 +335,7 @@ public class MMove : MonoBehaviour
                     // Blocks further turns until the rotation below finishes. No turn is needed
                     // when already facing up.
                     if (Move.rabbit_R_State != Move.rabbitRotateState.up)
-                        turning = false;
+                        canTurn = false;
 
 
                     Move.rabitState = Move.rabbitMoveState.up;
@@ -377,7 +377,7 @@ public class MMove : MonoBehaviour
                     }
 
                     if (Move.rabbit_R_State != Move.rabbitRotateState.down)
-                        turning = false;
+                        canTurn = false;
 
                     Move.rabitState = Move.rabbitMoveState.down;
                     Move.rabbit_R_State = Move.rabbitRotateState.down;
@@ -417,7 +417,7 @@ public class MMove : MonoBehaviour
                     }
 
                     if (Move.rabbit_R_State != Move.rabbitRotateState.left)
-                        turning = false;
+                        canTurn = false;
 
                     Move.rabitState = Move.rabbitMoveState.left;
                     Move.rabbit_R_State = Move.rabbitRotateState.left;
@@ -459,7 +459,7 @@ public class MMove : MonoBehaviour
                     }
 
                     if (Move.rabbit_R_State != Move.rabbitRotateState.right)
-                        turning = false;
+                        canTurn = false;
 
                     Move.rabitState = Move.rabbitMoveState.right;
                     Move.rabbit_R_State = Move.rabbitRotateState.right;
@@ -484,7 +484,7 @@ public class MMove : MonoBehaviour
             {
                 Lerp_Time = 0;
                 R_90Rotate = false;
-                turning = true;
+                canTurn = true;
                 isRunSound = true;
             }
 
@@ -502,7 +502,7 @@ public class MMove : MonoBehaviour
             {
                 Lerp_Time = 0;
                 R_180Rotate = false;
-                turning = true;
+                canTurn = true;
                 isRunSound = true;
             }
 
@@ -519,7 +519,7 @@ public class MMove : MonoBehaviour
             {
                 Lerp_Time = 0;
                 R_M90Rotate = false;
-                turning = true;
+                canTurn = true;
                 isRunSound = true;
             }
 

@@ -411,25 +411,24 @@ button.Button_GenerateSound_Clip != null)
 
 
     /// <summary>
-    /// Call once per step (for example each frame) until Change_Finish turns false. The source
-    /// named Fade_IN_Source is the one whose volume falls and stops, while Fade_Out_Source is the
-    /// one whose volume rises; the parameter names run opposite to what happens to each source.
+    /// Call once per step (for example each frame) until Change_Finish turns false. Fade_Out_Source
+    /// falls in volume until it stops, while Fade_IN_Source rises to Fade_IN_Max_Volume.
     /// </summary>
-    public void BGM_Change(AudioSource Fade_IN_Source, AudioSource Fade_Out_Source, float Fade_Out_Max_Volume, ref bool Change_Finish)
+    public void BGM_Change(AudioSource Fade_Out_Source, AudioSource Fade_IN_Source, float Fade_IN_Max_Volume, ref bool Change_Finish)
     {
-        if (Fade_IN_Source != null && Fade_Out_Source != null)
+        if (Fade_Out_Source != null && Fade_IN_Source != null)
         {
             // The outgoing track drops 0.05 per call, so from volume 1.0 it reaches 0 after 20
             // calls. AudioSource clamps volume at 0, so repeated calls keep it at 0 rather than
             // going negative.
-            Fade_IN_Source.volume -= 0.05f;
+            Fade_Out_Source.volume -= 0.05f;
 
             // The incoming track rises by 0.05 while it is below the cap, and the first call that
             // finds it at or above the cap ends the change, so a cap of 1 ends once volume clamps
             // at 1.
-            if (Fade_Out_Source.volume < Fade_Out_Max_Volume)
+            if (Fade_IN_Source.volume < Fade_IN_Max_Volume)
             {
-                Fade_Out_Source.volume += 0.05f;
+                Fade_IN_Source.volume += 0.05f;
             }
             else
             {
@@ -441,9 +440,9 @@ button.Button_GenerateSound_Clip != null)
 
             // Stop rather than Pause, so the faded-out track starts from the beginning the next
             // time it is played.
-            if (Fade_IN_Source.volume <= 0)
+            if (Fade_Out_Source.volume <= 0)
             {
-                Fade_IN_Source.Stop();
+                Fade_Out_Source.Stop();
             }
         }
     }
