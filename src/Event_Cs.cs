@@ -17,12 +17,7 @@ public class Event_Cs : MonoBehaviour {
 		// The cyan hint appears only after reaching level 10 and before the event is found.
 		if(saveDate.MaxLevel >= 10){
 			if(EventOn == 0){
-				Color temp;
-				temp.a = 1;
-				temp.r = 0;
-				temp.g = 0.8f;
-				temp.b = 1;
-				ChangeObject_MeshRendere.material.color = temp; 
+				ChangeObject_MeshRendere.material.color = new Color(0, 0.8f, 1, 1);
 			}
 		}
 	}
