@@ -76,12 +76,12 @@ public class DragonPatton : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This accumulator is only ever reset, never read, in the code shown.
+        // This accumulator is counted up and reset but never read.
         PattonChangeTime += Time.smoothDeltaTime;
 
 
-        // Attacks run only while the prison reports its fall-back time; otherwise every counter
-        // stays frozen.
+        // Attacks run only while the prison reports its fall-back time; otherwise the attack
+        // counters stay frozen.
         if (checkRabbit.is_FallBackTime)
         {
 

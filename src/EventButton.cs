@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Accepts clicks only while the secret event is still unlocked.
+/// Accepts clicks only until the secret event is found.
 /// </summary>
 public class EventButton : MonoBehaviour {
 	public bool ButtonOn;

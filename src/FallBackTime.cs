@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// During fall-back time it reveals one magic key every DelayTime seconds, until every key is
-/// shown.
+/// shown; with isMagicKey off it hides itself after the first key.
 /// </summary>
 public class FallBackTime : MonoBehaviour
 {

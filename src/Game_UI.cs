@@ -72,7 +72,8 @@ public class Game_UI : MonoBehaviour {
 			UI_Sound_Off_icon.SetActive(true);
 		}
 
-		// For vibration the stored meaning is reversed from sound: 1 shows the Off icon.
+		// Both settings store 1 for off, but vibration 1 shows the Off icon where sound 1 shows
+		// the On icon.
 		if(saveDate.VibrationOnOff == 1){
 			UI_Vibration_On_icon.SetActive(false);
 			UI_Vibration_Off_icon.SetActive(true);
@@ -114,8 +115,7 @@ public class Game_UI : MonoBehaviour {
 				UI_Sound_Off_icon_Rect_T.anchoredPosition += new Vector2(15.0f,0.0f);
 			}
 			else {
-				// Snaps x to exactly 0, since 15-unit steps from -135 can leave it short of or
-				// past 0.
+				// Snaps x to exactly 0 in case the last 15-unit step went past it.
 				UI_Sound_On_icon_Rect_T.anchoredPosition = new Vector2(0.0f, UI_Sound_On_icon_Rect_T.anchoredPosition.y);
 				UI_Sound_Off_icon_Rect_T.anchoredPosition = new Vector2(0.0f, UI_Sound_Off_icon_Rect_T.anchoredPosition.y);
 			}
@@ -185,8 +185,7 @@ public class Game_UI : MonoBehaviour {
 
 	//Sound
 	public void SoundOn(){
-		// Button names are reversed from their effect: SoundOn switches sound off and shows the
-		// Off icon.
+		// SoundOn shows the Off icon and clears bool_SoundOnOff, which SaveDate takes as sound on.
 		if ( Input_Button ) {
 			UI_Sound_Off_icon.SetActive(true);
 			UI_Sound_On_icon.SetActive(false);

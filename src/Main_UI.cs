@@ -246,7 +246,7 @@ public class Main_UI : MonoBehaviour {
 
 	//Sound
 	public void SoundOn(){
-		// Names are reversed from their effect, as in Game_UI: SoundOn switches sound off.
+		// As in Game_UI, SoundOn shows the Off icon and turns sound on.
 		if ( Input_Button ) {
 			UI_Sound_Off_icon.SetActive(true);
 			UI_Sound_On_icon.SetActive(false);

@@ -25,7 +25,7 @@ public class PrisonKeyBlock : MonoBehaviour {
 	}
 	void Update () {
 		if(checkRabbit){
-			// upCount runs 0 to 46, so the prison drops about 0.92 in total; lowering it back
+			// upCount runs 0 to 46, so the prison drops about 0.92 in total; raising it back
 			// undoes the same count.
 			if(upCount <= 45){
 				prisonPos.y -= 0.02f;

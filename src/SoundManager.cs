@@ -565,8 +565,7 @@ button.Button_GenerateSound_Clip != null)
         if (bubble.Bubble_Speaker != null &&
                     bubble.Bubble_BubbleSound_Clip != null)
         {
-            // The source is fetched again on every call instead of being cached as the other
-            // groups do.
+            // The source is fetched again on every call instead of reusing the cached one.
             bubble.Bubble_Source = bubble.Bubble_Speaker.GetComponent<AudioSource>();
             bubble.Bubble_Source.clip = bubble.Bubble_BubbleSound_Clip;
             bubble.Bubble_Source.Play();

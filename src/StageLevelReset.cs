@@ -5,7 +5,7 @@ public class StageLevelReset : MonoBehaviour {
 	public SaveDate saveDate;
 
 	/// <summary>
-	/// Sets saved progress back to stage 1 and updates the live value so stamps and taps follow.
+	/// Sets saved progress back to stage 1 and updates the live value so taps follow at once.
 	/// </summary>
 	void OnMouseDown(){
 		PlayerPrefs.SetInt("BastLevel",1);

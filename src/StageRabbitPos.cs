@@ -104,7 +104,7 @@ public class StageRabbitPos : MonoBehaviour {
 		}
 
 		if(Boss_BGM_Change == true){
-			// BGM_Change takes the flag by ref, so it presumably clears it when the fade ends.
+			// BGM_Change takes the flag by ref and clears it once the boss track reaches its cap.
 			sound.BGM_Change(sound.main_bgm.Main_BGM_Source , sound.boss_bgm.Boss_BGM_Source, Boss_BGM_Max_Volume , ref Boss_BGM_Change);
 		}
 

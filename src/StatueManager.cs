@@ -13,7 +13,7 @@ public class StatueManager : MonoBehaviour
     Vector3 Statue_Pos;
     /// <summary>
     /// Slide timer. It grows 0.018 per frame against a 0.02 per-frame move, so it passes 1.2 after
-    /// about 67 frames, before the 50 frames a full one-unit slide needs. It only fires if the
+    /// about 67 frames, later than the 50 frames a full one-unit slide needs. It only fires if the
     /// slide is held up.
     /// </summary>
     float Statue_Move_Not;

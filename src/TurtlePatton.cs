@@ -152,8 +152,8 @@ public class TurtlePatton : MonoBehaviour {
                 m_TurtleNav.destination = Target.position;
             }
 
-            // Within 2 units: stop and play the rush animation once, then wait 3 seconds
-            // (TurtleWakeUp equals 1) before chasing again.
+            // Within 2 units: stop re-targeting and play the rush animation once, then wait 3
+            // seconds (TurtleWakeUp equals 1) before chasing again.
             if ((gameObject.transform.position - Target.position).magnitude < 2 && TurtleWakeUp == 0)
             {
                 
